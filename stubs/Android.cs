@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public class AndroidJavaObject
     {
-        public AndroidJavaObject(string className, params object[] args)
+        public AndroidJavaObject(string className)
         {
         }
 

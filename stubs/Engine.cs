@@ -43,9 +43,9 @@ namespace UnityEngine
         internal static double realtime;
         static double time;
         static int frame;
+        static bool paused;
 
         public static string sceneName { get; private set; }
-        public static bool paused { get; private set; }
 
         public static IEnumerable<GameObject> Roots
         {
@@ -124,7 +124,7 @@ namespace UnityEngine
             }
         }
 
-        public static void Frame(float seconds)
+        static void Frame(float seconds)
         {
             frame++;
             realtime += seconds;
