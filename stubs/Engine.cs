@@ -184,7 +184,7 @@ namespace UnityEngine
         /// </summary>
         public static void Send(string objectName, string method, string argument)
         {
-            GameObject target = GameObject.Find(objectName) ?? throw new ArgumentException("no active object named " + objectName);
+            GameObject target = Target(objectName);
             MonoBehaviour[] scripts = target.GetComponents<MonoBehaviour>().Where(s => Method(s, method) != null).ToArray();
             if (scripts.Length == 0)
             {
@@ -205,7 +205,7 @@ namespace UnityEngine
         /// <summary>The physics stand-in: the object touches a new object with that tag.</summary>
         public static void Collide(string objectName, string tag)
         {
-            GameObject target = GameObject.Find(objectName) ?? throw new ArgumentException("no active object named " + objectName);
+            GameObject target = Target(objectName);
             Collision collision = new Collision { gameObject = new GameObject(tag) { tag = tag } };
             Broadcast(target.components, "OnCollisionEnter", collision);
             Broadcast(target.components, "OnCollisionStay", collision);
@@ -238,6 +238,11 @@ namespace UnityEngine
         internal static void Destroy(Object obj)
         {
             doomed.Add(obj);
+        }
+
+        static GameObject Target(string objectName)
+        {
+            return GameObject.Find(objectName) ?? throw new ArgumentException("no active object named " + objectName);
         }
 
         static void Step(Routine routine)
@@ -283,10 +288,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().Where(Live).ToArray())
             {
-                if (Method(script, method) != null)
-                {
-                    Call(script, method, argument);
-                }
+                Call(script, method, argument);
             }
         }
 
@@ -303,7 +305,10 @@ namespace UnityEngine
             return null;
         }
 
-        /// <summary>As in Unity, an exception in a script is logged and the frame goes on.</summary>
+        /// <summary>
+        /// A script without the method is passed over. As in Unity, an exception in a script is
+        /// logged and the frame goes on.
+        /// </summary>
         static void Call(MonoBehaviour script, string name, params object[] arguments)
         {
             MethodInfo method = Method(script, name);
