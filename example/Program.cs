@@ -1,13 +1,15 @@
 // The example host: does the engine's host part for the game. It registers the three scenes, loads
-// Splash, then reads one command a line from standard input until the input ends or "quit".
+// Splash, then reads one command a line from standard input until the input ends, "quit" or the
+// game quits. A "#" starts a note that runs to the end of the line.
 using System;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Program
 {
-    const string Usage = "commands: wait SECONDS | press KEY | send OBJECT METHOD [ARG] | collide OBJECT TAG | pause | resume | show [OBJECT] | prefs | quit";
+    const string Usage = "commands: wait SECONDS | press KEY | send OBJECT METHOD [ARG] | slide OBJECT VALUE | collide OBJECT TAG | pause | resume | show [OBJECT] | prefs | quit";
 
     public static void Main()
     {
@@ -15,7 +17,7 @@ public static class Program
         Engine.LoadScene("Splash");
         Console.WriteLine(Usage);
         string line;
-        while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+        while (!Engine.quitRequested && (line = Console.ReadLine()) != null && (line = line.Split('#')[0].Trim()) != "quit")
         {
             try
             {
@@ -42,6 +44,10 @@ public static class Program
                 break;
             case "send":
                 Engine.Send(Word(words, 1, "OBJECT"), Word(words, 2, "METHOD"), words.ElementAtOrDefault(3));
+                break;
+            case "slide":
+                Slider slider = Engine.Target(Word(words, 1, "OBJECT")).GetComponent<Slider>() ?? throw new ArgumentException(words[1] + " has no Slider");
+                slider.value = float.Parse(Word(words, 2, "VALUE"), CultureInfo.InvariantCulture);
                 break;
             case "collide":
                 Engine.Collide(Word(words, 1, "OBJECT"), Word(words, 2, "TAG"));

@@ -47,6 +47,9 @@ namespace UnityEngine
 
         public static string sceneName { get; private set; }
 
+        /// <summary>Set by Application.Quit: the host stops the game.</summary>
+        public static bool quitRequested { get; internal set; }
+
         public static IEnumerable<GameObject> Roots
         {
             get { return objects.Where(o => o.transform.parent == null).ToArray(); }
@@ -62,7 +65,7 @@ namespace UnityEngine
             scenes[name] = build;
         }
 
-        /// <summary>Destroys every object, clears the clock, the keys and the schedules, and rereads PlayerPrefs.</summary>
+        /// <summary>Destroys every object, clears the clock, the keys, the schedules and a quit, and rereads PlayerPrefs.</summary>
         public static void Reset()
         {
             foreach (GameObject o in objects.ToArray())
@@ -78,7 +81,7 @@ namespace UnityEngine
             pendingScene = sceneName = null;
             pressed = keyDown = KeyCode.None;
             realtime = time = frame = 0;
-            paused = false;
+            paused = quitRequested = false;
             Time.timeScale = 1;
             Time.deltaTime = 0;
             PlayerPrefs.Reload();
@@ -240,7 +243,7 @@ namespace UnityEngine
             doomed.Add(obj);
         }
 
-        static GameObject Target(string objectName)
+        public static GameObject Target(string objectName)
         {
             return GameObject.Find(objectName) ?? throw new ArgumentException("no active object named " + objectName);
         }

@@ -435,6 +435,7 @@ namespace UnityEngine
         public static void Quit()
         {
             Console.WriteLine("[Application] Quit");
+            Engine.quitRequested = true;
         }
     }
 

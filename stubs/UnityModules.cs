@@ -1,5 +1,6 @@
 // Stand-ins for Unity's UI, audio mixer and scene modules (UnityEngine.UI, UnityEngine.Audio,
 // UnityEngine.SceneManagement), not Unity itself: they keep what the scripts write and show it.
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -60,6 +61,7 @@ namespace UnityEngine.Audio
         public bool SetFloat(string name, float value)
         {
             parameters[name] = value;
+            Console.WriteLine("[AudioMixer] " + name + " " + value.ToString(CultureInfo.InvariantCulture) + " dB");
             return true;
         }
 
