@@ -20,16 +20,13 @@ namespace UnityEngine
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        readonly string className;
-
         public AndroidJavaClass(string className) : base(className)
         {
-            this.className = className;
         }
 
         public T GetStatic<T>(string fieldName)
         {
-            return (T)(object)new AndroidJavaObject(className + "." + fieldName);
+            return (T)(object)new AndroidJavaObject(fieldName);
         }
     }
 }
