@@ -484,9 +484,9 @@ public class GameManger : MonoBehaviour
     public  void playingUI()
     {
 
-        // GetComponentsInChildren also returns the panel's own Transform, and by default it skips
-        // inactive objects. Labels that are inactive when this runs are not translated.
-        Transform[] children = levelCompletePanel.transform.GetComponentsInChildren<Transform>();
+        // GetComponentsInChildren also returns the panel's own Transform. The panels are hidden
+        // until a level ends, so inactive objects are included.
+        Transform[] children = levelCompletePanel.transform.GetComponentsInChildren<Transform>(true);
         for (int index = 0; index < children.Length; index++)
         {
             Transform child = children[index];
@@ -517,7 +517,7 @@ public class GameManger : MonoBehaviour
 
         // The game-end panel has no "next" button, so only three labels are checked here.
         // "CONGRATULATION" must be in capitals to match.
-        Transform[] childenfqp = GameEnd.transform.GetComponentsInChildren<Transform>();
+        Transform[] childenfqp = GameEnd.transform.GetComponentsInChildren<Transform>(true);
         for (int index = 0; index < childenfqp.Length; index++)
         {
             Transform child = childenfqp[index];

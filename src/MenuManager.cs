@@ -44,7 +44,7 @@ public class MenuManager : MonoBehaviour
     /// </summary>
     public void GetTextGameObj(GameObject go)
     {
-        Transform[] uiTxtArr = go.transform.GetComponentsInChildren<Transform>();
+        Transform[] uiTxtArr = go.transform.GetComponentsInChildren<Transform>(true);
         for (int i = 0; i < uiTxtArr.Length; i++)
         {
             Debug.Log("界面" + uiTxtArr[i].name + i);
@@ -62,24 +62,24 @@ public class MenuManager : MonoBehaviour
             if (uiTxtArr[i].name == "MainBar")
             {
                 Debug.Log("主界面下方坐标" + uiTxtArr[i].position);
-                uiTxtArr[i].localPosition = new Vector3(uiTxtArr[i].position.x, uiTxtArr[i].position.y-250, uiTxtArr[i].position.z);
+                uiTxtArr[i].localPosition = new Vector3(uiTxtArr[i].localPosition.x, uiTxtArr[i].localPosition.y-250, uiTxtArr[i].localPosition.z);
                 Debug.Log("主界面下方坐标" + uiTxtArr[i].position);
             }
             if (uiTxtArr[i].name == "Image" && uiTxtArr[i].parent.name == "Back")
             {
                 Debug.Log("主界面下方坐标" + uiTxtArr[i].parent.position);
-                uiTxtArr[i].parent.localPosition = new Vector3(uiTxtArr[i].parent.position.x, uiTxtArr[i].parent.position.y , uiTxtArr[i].parent.position.z);
+                uiTxtArr[i].parent.localPosition = new Vector3(uiTxtArr[i].parent.localPosition.x, uiTxtArr[i].parent.localPosition.y , uiTxtArr[i].parent.localPosition.z);
             }
             if (uiTxtArr[i].name == "bar" && uiTxtArr[i].parent.name == "SelectColor")
             {
                 Debug.Log("主界面下方坐标1" + uiTxtArr[i].position);
-                uiTxtArr[i].localPosition = new Vector3(uiTxtArr[i].position.x, uiTxtArr[i].position.y - 280, uiTxtArr[i].position.z);
+                uiTxtArr[i].localPosition = new Vector3(uiTxtArr[i].localPosition.x, uiTxtArr[i].localPosition.y - 280, uiTxtArr[i].localPosition.z);
                 Debug.Log("主界面下方坐标1" + uiTxtArr[i].position);
             }
             if (uiTxtArr[i].name == "Next" && uiTxtArr[i].parent.name == "SelectColor")
             {
                 Debug.Log("主界面下方坐标1" + uiTxtArr[i].position);
-                uiTxtArr[i].localPosition = new Vector3(uiTxtArr[i].position.x+550, uiTxtArr[i].position.y - 280, uiTxtArr[i].position.z);
+                uiTxtArr[i].localPosition = new Vector3(uiTxtArr[i].localPosition.x+550, uiTxtArr[i].localPosition.y - 280, uiTxtArr[i].localPosition.z);
                 Debug.Log("主界面下方坐标1" + uiTxtArr[i].position);
             }
             if (uiTxtArr[i].name == "RateUs")

@@ -30,7 +30,7 @@ public class PlayUI : MonoBehaviour {
     {
         // Labels must match exactly, including case, as with "RESume". Each check reads the
         // already replaced text, and the Chinese text never matches a later English one.
-        Transform[] Text_Array = pausePanel.transform.GetComponentsInChildren<Transform>();
+        Transform[] Text_Array = pausePanel.transform.GetComponentsInChildren<Transform>(true);
         for (int i = 0; i < Text_Array.Length; i++)
         {
             Debug.Log("游戏暂停界面1" + Text_Array[i].name + i);
@@ -55,7 +55,7 @@ public class PlayUI : MonoBehaviour {
                 }
             }
         }
-        Transform[] Text_loadingArray = loadingPanel.transform.GetComponentsInChildren<Transform>();
+        Transform[] Text_loadingArray = loadingPanel.transform.GetComponentsInChildren<Transform>(true);
         for (int i = 0; i < Text_loadingArray.Length; i++)
         {
             Debug.Log("游戏加载界面1" + Text_loadingArray[i].name + i);

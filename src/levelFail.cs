@@ -24,7 +24,7 @@ public class LevelFail : MonoBehaviour
     }
     public void playingUI()
     {
-        Transform[] textForChild = levelFailPanel.transform.GetComponentsInChildren<Transform>();
+        Transform[] textForChild = levelFailPanel.transform.GetComponentsInChildren<Transform>(true);
         for (int i = 0; i < textForChild.Length; i++)
         {
             Debug.Log("游戏失败界面" + textForChild[i].name + i);

@@ -140,15 +140,16 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// This object's components, active or not, then those of its descendants in order, leaving
-        /// out an inactive descendant with its whole subtree.
+        /// This object's components, then those of its descendants in order. As in Unity, unless
+        /// includeInactive is set, an object that is not active in the hierarchy is left out, this
+        /// one too, and so an inactive panel yields nothing.
         /// </summary>
-        public T[] GetComponentsInChildren<T>()
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
-            List<T> found = new List<T>(components.OfType<T>());
-            foreach (Transform child in transform.children.Where(c => c.gameObject.activeSelf))
+            List<T> found = new List<T>(includeInactive || activeInHierarchy ? components.OfType<T>() : new T[0]);
+            foreach (Transform child in transform.children)
             {
-                found.AddRange(child.gameObject.GetComponentsInChildren<T>());
+                found.AddRange(child.gameObject.GetComponentsInChildren<T>(includeInactive));
             }
             return found.ToArray();
         }
@@ -180,9 +181,9 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
-        public T[] GetComponentsInChildren<T>()
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
-            return gameObject.GetComponentsInChildren<T>();
+            return gameObject.GetComponentsInChildren<T>(includeInactive);
         }
 
         public override string ToString()

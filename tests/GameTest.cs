@@ -85,7 +85,7 @@ public abstract class GameTest : IDisposable
 
     protected static string[] Texts(string panel)
     {
-        return Find(panel).GetComponentsInChildren<Text>().Select(t => t.text).ToArray();
+        return Find(panel).GetComponentsInChildren<Text>(true).Select(t => t.text).ToArray();
     }
 
     protected static string Sprite(string button)

@@ -31,8 +31,8 @@ public class MenuTests : GameTest
         Assert.DoesNotContain(new[] { "RateUs", "MoreGames", "AdIconBox1", "Privacypolicy" }, Active);
         Assert.Equal("(1600.0, 800.0)", ((RectTransform)Find("SettingPanel").transform).sizeDelta.ToString());
         Assert.Equal("(0.0, -550.0, 0.0)", Find("MainBar").transform.position.ToString());
-        Assert.Equal("(0.0, -680.0, 0.0)", Find("bar").transform.position.ToString());
-        Assert.Equal("(850.0, -680.0, 0.0)", Find("Next").transform.position.ToString());
+        Assert.Equal("(0.0, -480.0, 0.0)", Find("bar").transform.position.ToString());
+        Assert.Equal("(850.0, -480.0, 0.0)", Find("Next").transform.position.ToString());
     }
 
     [Fact]
