@@ -101,8 +101,9 @@ public class PlayUI : MonoBehaviour {
     public void OnResumeClick()
     {
         Time.timeScale = 1;
-        // A second reset at 80 ms undoes a pending ShowVideoAd (50 ms) that fires after a quick
-        // resume and would set time to 0 again.
+        // A ShowVideoAd (50 ms) still pending after a quick resume would set time to 0 again, and
+        // the second reset at 80 ms counts scaled time, so it would never fire: the call is cancelled.
+        CancelInvoke("ShowVideoAd");
         Invoke("Time_Scale", 0.080f);
         truckremove.SetActive(true);
         pausePanel.SetActive(false);

@@ -231,6 +231,11 @@ namespace UnityEngine
             invocations.Add(new Invocation { target = target, method = method, due = time + delay, repeat = repeat });
         }
 
+        internal static void CancelInvoke(MonoBehaviour target, string method)
+        {
+            invocations.RemoveAll(i => i.target == target && i.method == method);
+        }
+
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator steps)
         {
             Routine routine = new Routine { owner = owner, steps = steps };

@@ -209,6 +209,11 @@ namespace UnityEngine
             Engine.Schedule(this, methodName, time, repeatRate);
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            Engine.CancelInvoke(this, methodName);
+        }
+
         public void StartCoroutine(System.Collections.IEnumerator routine)
         {
             Engine.StartCoroutine(this, routine);
