@@ -119,14 +119,12 @@ public class Ads_Manager : MonoBehaviour
 
             // Interstitials on return from background are shown only when the native side has set
             // GGInt to one of "1" to "4"; the initial "0" or any other value disables them.
-            bool isCP = GGInt == "1" || GGInt == "2" || GGInt == "3" || GGInt == "4";
-            if (isCP)
+            if (GGInt == "1" || GGInt == "2" || GGInt == "3" || GGInt == "4")
             {
                 // The threshold is in seconds of real time. For example, pausing at 100.0 and
                 // resuming at 112.5 gives 12.5, which triggers an interstitial, while resuming at
                 // 105.0 gives 5.0, which does not.
-                bool isA2 = pauseContinueTime >= 10;
-                if (isA2)
+                if (pauseContinueTime >= 10)
                 {
                      AllGGTimeChaPin();
                 }
@@ -399,9 +397,7 @@ public class Ads_Manager : MonoBehaviour
     {
         Debug.Log("点击关闭成功" + msg);
 
-        bool isGGtime = GGInt == "1" || GGInt == "2" || GGInt == "3" || GGInt == "4";
-
-        if (isGGtime)
+        if (GGInt == "1" || GGInt == "2" || GGInt == "3" || GGInt == "4")
         {
             // Recording the close time starts the 2-second cooldown that both AllGGTimeChaPin and
             // AllGGTimeShipin check through GGTime.

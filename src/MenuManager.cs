@@ -428,7 +428,7 @@ public class MenuManager : MonoBehaviour
                 if (PlayerPrefs.GetInt("ColorCar4", 0) == 0)
                 {
                     Debug.Log("广告解锁");
-                    SpinADS3((int)4);
+                    SpinADS3(4);
                 }
                 else
                 {
@@ -440,7 +440,7 @@ public class MenuManager : MonoBehaviour
                 if (PlayerPrefs.GetInt("ColorCar3", 0) == 0)
                 {
                     Debug.Log("广告解锁");
-                    SpinADS3((int)3);
+                    SpinADS3(3);
                 }
                 else
                 {
@@ -452,7 +452,7 @@ public class MenuManager : MonoBehaviour
                 if (PlayerPrefs.GetInt("ColorCar2", 0) == 0)
                 {
                     Debug.Log("广告解锁");
-                    SpinADS3((int)2);
+                    SpinADS3(2);
                 }
                 else
                 {
@@ -464,7 +464,7 @@ public class MenuManager : MonoBehaviour
                 if (PlayerPrefs.GetInt("ColorCar1", 0) == 0)
                 {
                     Debug.Log("广告解锁");
-                    SpinADS3((int)1);
+                    SpinADS3(1);
                 }
                 else
                 {
@@ -476,7 +476,7 @@ public class MenuManager : MonoBehaviour
                 if (PlayerPrefs.GetInt("ColorCar0", 0) == 0)
                 {
                     Debug.Log("广告解锁");
-                    SpinADS3((int)0);
+                    SpinADS3(0);
                 }
                 else
                 {
