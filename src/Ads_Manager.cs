@@ -52,14 +52,14 @@ public class Ads_Manager : MonoBehaviour
         else
         {
             Instance = this;
-            Awake1();
+            InitializeAdSettings();
 
             DontDestroyOnLoad(gameObject);
             return;
         }
     }
 
-    private void Awake1()
+    private void InitializeAdSettings()
     {
         // This resets the shared static state before asking the native side for its settings, so
         // GGInt stays "0" and ads remain off until AdsIDPaySuccess arrives.
@@ -496,7 +496,7 @@ public class Ads_Manager : MonoBehaviour
     }
 
 
-    #region Interstitial  SmallBanner
+    #region Interstitial
 
     private void RequestInterstitial()
     {
@@ -512,7 +512,7 @@ public class Ads_Manager : MonoBehaviour
     }
    #endregion
 
-    #region SmallBanner Ad callback event handlers
+    #region Banner Ad callback event handlers
 
     public void HandleAdLoaded(object sender, EventArgs args)
     {
@@ -573,7 +573,7 @@ public class Ads_Manager : MonoBehaviour
 
 
 
-    #region Unity SmallBanner
+    #region Unity Ads
 
     public void InitUnityAds()
     {

@@ -517,10 +517,10 @@ public class GameManger : MonoBehaviour
 
         // The game-end panel has no "next" button, so only three labels are checked here.
         // "CONGRATULATION" must be in capitals to match.
-        Transform[] childenfqp = GameEnd.transform.GetComponentsInChildren<Transform>(true);
-        for (int index = 0; index < childenfqp.Length; index++)
+        Transform[] gameEndChildren = GameEnd.transform.GetComponentsInChildren<Transform>(true);
+        for (int index = 0; index < gameEndChildren.Length; index++)
         {
-            Transform child = childenfqp[index];
+            Transform child = gameEndChildren[index];
             Debug.Log("游戏界面1" + child.name + index);
             if (child.GetComponent<Text>() != null)
             {
@@ -601,7 +601,7 @@ public class GameManger : MonoBehaviour
 
     }
 
-    private void ShowLargBanner()
+    private void ShowLargeBanner()
     {
         Ads_Manager.Instance.ShowAdmob_LargetopBanner();
     }

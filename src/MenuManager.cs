@@ -24,7 +24,7 @@ public class MenuManager : MonoBehaviour
     public Sprite soundOn, soundOff;
     public bool isSoundon = true;
     public Button[] LevelButtons;
-    private int i;
+    private int levelsUnlockCalls;
     public GameObject Truck, Quitepanel;
     public Material TruckMat;
     public Texture[] TruckColors;
@@ -350,7 +350,7 @@ public class MenuManager : MonoBehaviour
             currentIcon = 0;
         }
     }
-    private void ShowLargBanner()
+    private void ShowLargeBanner()
     {
     }
     private void ShowSmallBanner()
@@ -795,12 +795,12 @@ public class MenuManager : MonoBehaviour
         SettingPanel.SetActive(false);
     }
     /// <summary>
-    /// Shares the field i as a call counter. Buttons 0 to 18 are enabled only after more than 20
+    /// Counts its calls in levelsUnlockCalls. Buttons 0 to 18 are enabled only after more than 20
     /// calls, so LevelButtons needs at least 19 entries.
     /// </summary>
     public void LevelsUnlock()
     {
-        if (i > 20)
+        if (levelsUnlockCalls > 20)
         {
             LevelButtons[0].enabled = true;
             LevelButtons[1].enabled = true;
@@ -822,6 +822,6 @@ public class MenuManager : MonoBehaviour
             LevelButtons[17].enabled = true;
             LevelButtons[18].enabled = true;
         }
-        i++;
+        levelsUnlockCalls++;
     }
 }

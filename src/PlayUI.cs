@@ -12,7 +12,7 @@ public class PlayUI : MonoBehaviour {
     public Button TiltSteerTouch,lightBtn;
     public Sprite a,b,Tilt,Steer,Touch;
     bool adFlag;
-    int j;
+    int steerMode;
     public static bool IsNextLevelButtonClick;
 
     public GameObject truckremove;
@@ -83,7 +83,7 @@ public class PlayUI : MonoBehaviour {
         pausePanel.SetActive(true);
         PauseAD();
         HideSmallBanner();
-        ShowLargBanner();
+        ShowLargeBanner();
         Invoke("ShowVideoAd", 0.050f);
         
     }
@@ -114,7 +114,7 @@ public class PlayUI : MonoBehaviour {
     {
         Application.LoadLevel("GamePlay");
     }
-    void ShowLargBanner()
+    void ShowLargeBanner()
     {
         Ads_Manager.Instance.ShowAdmob_LargetopBanner();
     }
@@ -161,24 +161,24 @@ public class PlayUI : MonoBehaviour {
     public void OnTitlSteertouchClick()
     {
 
-        // j cycles 0→1→2→0, showing Tilt, Touch, then Steer. j starts at 0, so the first click
-        // shows Tilt.
-        if (j == 0)
+        // steerMode cycles 0→1→2→0, showing Tilt, Touch, then Steer. It starts at 0, so the first
+        // click shows Tilt.
+        if (steerMode == 0)
         {
 
             TiltSteerTouch.image.sprite = Tilt;
-            j++;
+            steerMode++;
         }
-        else if (j == 1)
+        else if (steerMode == 1)
         {
 
             TiltSteerTouch.image.sprite = Touch;
-            j++;
+            steerMode++;
         }
-        else if (j == 2) {
+        else if (steerMode == 2) {
 
             TiltSteerTouch.image.sprite = Steer;
-            j = 0;
+            steerMode = 0;
         }
         SteertouchAD();
     }

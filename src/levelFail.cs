@@ -75,7 +75,7 @@ public class LevelFail : MonoBehaviour
                 Invoke("ShowVideoAd",0.1f);
             }
             HideSmallBanner();
-            ShowLargBanner();
+            ShowLargeBanner();
         }
     }
 
@@ -108,7 +108,7 @@ public class LevelFail : MonoBehaviour
         }
     }
 
-    void ShowLargBanner()
+    void ShowLargeBanner()
     {
         Ads_Manager.Instance.ShowAdmob_LargetopBanner();
     }
